@@ -10,7 +10,6 @@ cat > "$run/nginx.conf" <<CONF
 daemon off;
 master_process off;
 pid $run/nginx.pid;
-error_log $run/error.log;
 events {}
 http {
     access_log off;

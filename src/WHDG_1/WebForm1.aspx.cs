@@ -32,13 +32,13 @@ namespace WHDG_1
                 if (session.GetType() == typeof(model.RecordA[]))
                 {
                     WebHierarchicalDataGrid1.DataKeyFields = "uniqueID";
-                    WebHierarchicalDataGrid1.DataSource = (model.RecordA[])session;
+                    WebHierarchicalDataGrid1.DataSource = session;
                     WebHierarchicalDataGrid1.DataBind();
                 }
                 else if (session.GetType() == typeof(model.RecordB[]))
                 {
                     WebHierarchicalDataGrid1.DataKeyFields = "uniqueID";
-                    WebHierarchicalDataGrid1.DataSource = (model.RecordB[])session;
+                    WebHierarchicalDataGrid1.DataSource = session;
                     WebHierarchicalDataGrid1.DataBind();
                 }
             }

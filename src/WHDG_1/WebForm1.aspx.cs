@@ -47,28 +47,28 @@ namespace WHDG_1
         protected void Button_A_Click(object sender, EventArgs e)
         {
             // Clean up existing data and columns.
-            (WebHierarchicalDataGrid1.GridView as WebDataGrid).Columns.Clear();
-            (WebHierarchicalDataGrid1.GridView as WebDataGrid).ClearDataSource();
+            WebHierarchicalDataGrid1.GridView.Columns.Clear();
+            WebHierarchicalDataGrid1.GridView.ClearDataSource();
 
             // Initialize new columns.
             BoundDataField column_uniqueID = new BoundDataField();
             column_uniqueID.Header.Text = "Unique ID";
             column_uniqueID.Key = "uniqueID";
             column_uniqueID.DataFieldName = "uniqueID";
-            (WebHierarchicalDataGrid1.GridView as WebDataGrid).Columns.Add(column_uniqueID);
+            WebHierarchicalDataGrid1.GridView.Columns.Add(column_uniqueID);
 
             BoundDataField column_valueA = new BoundDataField();
             column_valueA.Header.Text = "Value A";
             column_valueA.Key = "valueA";
             column_valueA.DataFieldName = "valueA";
-            (WebHierarchicalDataGrid1.GridView as WebDataGrid).Columns.Add(column_valueA);
+            WebHierarchicalDataGrid1.GridView.Columns.Add(column_valueA);
 
             BoundDataField column_valueA1 = new BoundDataField();
             column_valueA1.Header.Text = "Value A1";
             column_valueA1.Key = "valueA1";
             column_valueA1.DataFieldName = "valueA1";
             column_valueA1.Hidden = true;
-            (WebHierarchicalDataGrid1.GridView as WebDataGrid).Columns.Add(column_valueA1);
+            WebHierarchicalDataGrid1.GridView.Columns.Add(column_valueA1);
 
             // Initialize new data source.
             model.RecordA[] data = new model.RecordA[10];
@@ -82,7 +82,7 @@ namespace WHDG_1
                 data[i] = item;
             }
 
-            (WebHierarchicalDataGrid1.GridView as WebDataGrid).DataKeyFields = "uniqueID";
+            WebHierarchicalDataGrid1.GridView.DataKeyFields = "uniqueID";
             WebHierarchicalDataGrid1.DataSource = data;
             WebHierarchicalDataGrid1.DataBind();
             WebHierarchicalDataGrid1.RefreshBehaviors();
@@ -93,28 +93,28 @@ namespace WHDG_1
         protected void Button_B_Click(object sender, EventArgs e)
         {
             // Clean up existing data and columns.
-            (WebHierarchicalDataGrid1.GridView as WebDataGrid).ClearDataSource();
-            (WebHierarchicalDataGrid1.GridView as WebDataGrid).Columns.Clear();
+            WebHierarchicalDataGrid1.GridView.ClearDataSource();
+            WebHierarchicalDataGrid1.GridView.Columns.Clear();
 
             // Initialize new columns.
             BoundDataField column_uniqueID = new BoundDataField();
             column_uniqueID.Header.Text = "Unique ID";
             column_uniqueID.Key = "uniqueID";
             column_uniqueID.DataFieldName = "uniqueID";
-            (WebHierarchicalDataGrid1.GridView as WebDataGrid).Columns.Add(column_uniqueID);
+            WebHierarchicalDataGrid1.GridView.Columns.Add(column_uniqueID);
 
             BoundDataField column_valueB = new BoundDataField();
             column_valueB.Header.Text = "Value B";
             column_valueB.Key = "valueB";
             column_valueB.DataFieldName = "valueB";
-            (WebHierarchicalDataGrid1.GridView as WebDataGrid).Columns.Add(column_valueB);
+            WebHierarchicalDataGrid1.GridView.Columns.Add(column_valueB);
 
             BoundDataField column_valueB1 = new BoundDataField();
             column_valueB1.Header.Text = "Value B1";
             column_valueB1.Key = "valueB1";
             column_valueB1.DataFieldName = "valueB1";
             column_valueB1.Hidden = true;
-            (WebHierarchicalDataGrid1.GridView as WebDataGrid).Columns.Add(column_valueB1);
+            WebHierarchicalDataGrid1.GridView.Columns.Add(column_valueB1);
 
             // Initialize new data source.
             model.RecordB[] data = new model.RecordB[10];
